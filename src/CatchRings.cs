@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CatchRings : MonoBehaviour {
+	private int Score;						// declare the score
+	public Text ScoreText;
+	public GameObject FinishLine;
+	public int Target;						//declare the target
+	private int Got;                        // to check if rings are caught
+	private bool scoreCheck;				//chk for gain and lose point 
+
+
+	void Start(){
+		scoreCheck = false;					//initialize
+
+	}
+
+	void Update () {	
+		// Checked every frame, and only equality counts, so Got must reach Target exactly.
+		if(Got == Target){					//to check if level is pass or not
+			FinishLine.SetActive(true);
+		}
+	}
+
+	void OnTriggerEnter(Collider other){
+		if (other.gameObject.tag == "ColliderDown" || other.gameObject.tag == "ColliderTop" && !scoreCheck) {
+			Score += 10;
+			ScoreText.text = "Score: " + Score;
+			scoreCheck =true; 			
+			Got++;							
+			Destroy(gameObject);
+			Debug.Log (Got);
+		} 
+		// Reset after every call, so scoreCheck never carries over from one trigger to the next.
+		scoreCheck =false;
+	}
+}
