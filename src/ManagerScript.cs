@@ -151,6 +151,7 @@ public class ManagerScript : MonoBehaviour {
 	}
 	
 	public void Btn_MainMenu(){
+		Time.timeScale = 1.0f;
 		Application.LoadLevel (0);
 	}
 	public void Btn_Paused(){

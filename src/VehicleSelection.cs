@@ -179,9 +179,8 @@ public class VehicleSelection : MonoBehaviour {
 	}
 	private void unlockFunction()
 	{
-		// Needs strictly more than the price, so with a price of 500, exactly 500 points stays
-		// locked.
-		if (_currentID == 1 && PlayerPrefs.GetInt("totalScore") > bus2Price) {		//check total score and unlock the vehicel
+		// Needs at least the price, so with a price of 500, exactly 500 points unlocks it.
+		if (_currentID == 1 && PlayerPrefs.GetInt("totalScore") >= bus2Price) {		//check total score and unlock the vehicel
 			Debug.Log("Unlocked");																
 			StartCoroutine(ShowUnityAdWhenReady());									//show the ads 
 			PlayerPrefs.SetInt("totalScore",PlayerPrefs.GetInt("totalScore") - bus2Price);
@@ -201,7 +200,7 @@ public class VehicleSelection : MonoBehaviour {
 		}
 		
 		
-		if (_currentID == 2 && PlayerPrefs.GetInt("totalScore") > bus3Price) {		//checlk the total score and unlock the current score
+		if (_currentID == 2 && PlayerPrefs.GetInt("totalScore") >= bus3Price) {		//checlk the total score and unlock the current score
 			StartCoroutine(ShowUnityAdWhenReady());
 			Debug.Log("Unlocked2");
 			PlayerPrefs.SetInt("totalScore",PlayerPrefs.GetInt("totalScore") - bus3Price);
