@@ -40,16 +40,15 @@ public static class Game {
 
 	public static void Command(string line) {
 		string[] words = line.Trim().Split(' ');
+		string arg = words.Length == 2 ? words[1] : "";
 		KeyCode key;
 		float seconds;
-		if (words.Length != 2) {
-			Console.WriteLine("commands: click NAME, key NAME, wait SECONDS");
-		} else if (words[0] == "click") {
-			Click(words[1]);
-		} else if (words[0] == "key" && Enum.TryParse(words[1], out key)) {
+		if (words[0] == "click" && arg != "") {
+			Click(arg);
+		} else if (words[0] == "key" && Enum.TryParse(arg, out key)) {
 			Input.keys.Add(key);
 			Engine.Frame();
-		} else if (words[0] == "wait" && float.TryParse(words[1], out seconds)) {
+		} else if (words[0] == "wait" && float.TryParse(arg, out seconds)) {
 			for (int i = 0; i < Math.Round(seconds / 0.02f) && !Engine.quit; i++) Engine.Frame();
 		} else {
 			Console.WriteLine("commands: click NAME, key NAME, wait SECONDS");

@@ -35,7 +35,7 @@ namespace UnityEngine {
 			return c;
 		}
 		public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy); }
+		public static GameObject FindWithTag(string tag) { return Engine.Objects.FirstOrDefault(o => o.tag == tag); }
 
 		// Sends a message to every script on the object, as Unity does by the method's name.
 		internal void Send(string message, object arg) {
