@@ -152,15 +152,15 @@ public static class Game {
 		vs.bus3Price = 300;
 		UIButton("Next", vs.Show_Next);
 		UIButton("Previous", vs.Show_Previous);
-		UIButton("Unlock", vs.UnlockButton);
+		UIButton("Unlock", vs.UnlockButton, vs.lockedBuses[0]);
 		UIButton("Play", vs.Play);
 		UIButton("Back", vs.BackButton);
 	}
 
 	// Level 01: rings tagged Ring, a bump on the road; Level 02: the boar crosses the road;
-	// Level 03: one ring with CatchRings and a short GameController timer.
+	// Level 03: rings with CatchRings and a short GameController timer.
 	static void LevelScene(int level) {
-		int rings = level == 2 ? 1 : 3;
+		int rings = 3;
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		ManagerScript m = camera.AddComponent<ManagerScript>();
@@ -207,17 +207,17 @@ public static class Game {
 		}
 
 		// Rings come after the vehicles, so a ring's own Update sees the catch in the same frame.
-		GameObject ring = null;
+		Text ringScore = level == 2 ? Label("ringScore") : null;
 		for (int i = 1; i <= rings; i++) {
-			ring = Sphere(level == 0 ? "Ring" : "ring", 0, 0, 30 * i, 2, true);
+			GameObject ring = Sphere(level == 0 ? "Ring" : "ring", 0, 0, 30 * i, 2, true);
 			ring.AddComponent<ToreRotate>().y = 5;
 			if (level == 0) ring.tag = "Ring";
-		}
-		if (level == 2) {
-			CatchRings catchRings = ring.AddComponent<CatchRings>();
-			catchRings.ScoreText = Label("ringScore");
-			catchRings.FinishLine = m.FinishLine;
-			catchRings.Target = 1;
+			if (level == 2) {
+				CatchRings catchRings = ring.AddComponent<CatchRings>();
+				catchRings.ScoreText = ringScore;
+				catchRings.FinishLine = m.FinishLine;
+				catchRings.Target = rings;
+			}
 		}
 
 		bool crossing = level == 1;

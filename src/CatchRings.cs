@@ -2,16 +2,17 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class CatchRings : MonoBehaviour {
-	private int Score;						// declare the score
+	private static int Score;				// declare the score, shared by every ring of the level
 	public Text ScoreText;
 	public GameObject FinishLine;
 	public int Target;						//declare the target
-	private int Got;                        // to check if rings are caught
+	private static int Got;                 // to check if rings are caught, shared by every ring
 	private bool scoreCheck;				//chk for gain and lose point 
 
 
 	void Start(){
 		scoreCheck = false;					//initialize
+		Score = Got = 0;					// each ring starts with the level, before any is caught
 
 	}
 

@@ -5,6 +5,7 @@ public class MovingScript : MonoBehaviour
 	private CharacterController cc;
 	public float speed; // declare the speed of the move
 	public GameController gc;
+	private GameObject lastHit; // the obstacle already counted
 
 	// Use this for initialization
 	void Start () 
@@ -22,9 +23,10 @@ public class MovingScript : MonoBehaviour
 	}
 //When the truck collide some obstacles
 	void OnControllerColliderHit(ControllerColliderHit hit) {
-		// Can fire on consecutive frames while pushing into the same collider, calling CheckHealth
-		// each time.
-		if (hit.gameObject.tag=="ColliderDown" || hit.gameObject.tag=="ColliderTop"){
+		// Can fire on consecutive frames while pushing into the same collider, so only the first
+		// hit on it calls CheckHealth.
+		if ((hit.gameObject.tag=="ColliderDown" || hit.gameObject.tag=="ColliderTop") && hit.gameObject != lastHit){
+			lastHit = hit.gameObject;
 			Debug.Log("Game Over");
 			gc.CheckHealth();
 		} 

@@ -104,7 +104,7 @@ public class GameTests : IDisposable {
 		Do("click Next", "click Unlock");
 		Assert.Equal(300, PlayerPrefs.GetInt("totalScore"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Vehicle2"));
-		Assert.False(Shown("lock"));
+		Assert.False(Shown("lock") || Shown("Unlock"));
 		Assert.Equal("300", Label("totalCash"));
 		Assert.Equal(1, Count("Advertisement.Show"));
 		Do("click Next", "click Unlock");
@@ -179,14 +179,17 @@ public class GameTests : IDisposable {
 		Assert.True(Shown("finishLine"));
 		PlayerPrefs.SetInt("SelectedTruck", 2);
 		Game.Load(4);
-		Do("wait 2");
-		Assert.Equal("50", Label("ScoreText"));
-		Assert.Equal("Score: 10", Label("ringScore"));
+		Do("wait 5");
+		Assert.Equal("150", Label("ScoreText"));
+		Assert.Equal("Score: 30", Label("ringScore"));
 		Assert.False(Shown("ring"));
 		Assert.True(Shown("finishLine"));
-		Do("wait 16");
+		Do("wait 13");
 		Assert.True(Shown("dia_success"));
 		Assert.Equal(2, PlayerPrefs.GetInt("unlockedLevels"));
+		Do("click Restart", "wait 2");
+		Assert.Equal("Score: 10", Label("ringScore"));
+		Assert.False(Shown("finishLine"));
 	}
 
 	[Fact]
