@@ -36,7 +36,7 @@ public class ManagerScript : MonoBehaviour {
 	
 	public static bool isGameStart; 	//to check the game start or not
 	public static bool isGameOver;		//to check the game end
-	public static bool isGamePuased;	//to check the game paused
+	public static bool isGamePaused;	//to check the game paused
 	public bool checktotalscore;        //to check the total cash calculation
 
 
@@ -60,7 +60,7 @@ public class ManagerScript : MonoBehaviour {
 			}
 		}
 		Time.timeScale = 1.0f;
-		isGamePuased = isGameOver = false;
+		isGamePaused = isGameOver = false;
 		isGameStart = true;
 	}
 
@@ -86,7 +86,7 @@ public class ManagerScript : MonoBehaviour {
 		// Truncates, so 19.7 s shows 19. The texts above show the previous frame's value.
 		gameTime = (int)gametime;
 		
-		if (!isGamePuased && !isGameOver && isGameStart)				// to check the game is started and over
+		if (!isGamePaused && !isGameOver && isGameStart)				// to check the game is started and over
 		{
 			// The timer keeps running after the finish line appears, so it still fails if the line
 			// is not reached in time.
@@ -109,7 +109,7 @@ public class ManagerScript : MonoBehaviour {
 	{
 		// The three flags make success, failure and pause exclusive, because the first to run sets
 		// a flag that blocks the others.
-		if (!isGamePuased && !isGameOver && isGameStart)
+		if (!isGamePaused && !isGameOver && isGameStart)
 		{
 			// timeScale 0 stops deltaTime, which freezes the timer and movement until a button
 			// sets it back to 1.
@@ -126,7 +126,7 @@ public class ManagerScript : MonoBehaviour {
 	
 	public void Dia_Failed()   									//if mission is failed bring the failed dialogue
 	{
-		if (!isGamePuased && !isGameOver && isGameStart) 
+		if (!isGamePaused && !isGameOver && isGameStart) 
 		{
 			Time.timeScale = 0;
 			AdsTest.LoadAdmobIntertitial();
@@ -138,9 +138,9 @@ public class ManagerScript : MonoBehaviour {
 	
 	public void Dia_Paused()									//to show the pause panel
 	{
-		if (!isGamePuased && !isGameOver && isGameStart) 
+		if (!isGamePaused && !isGameOver && isGameStart) 
 		{
-			isGamePuased = true;
+			isGamePaused = true;
 			Time.timeScale = 0;
 			dia_pause.SetActive (true);
 			DeactiveActiveAll(false);
@@ -168,7 +168,7 @@ public class ManagerScript : MonoBehaviour {
 	}
 	
 	public void Btn_Resume(){
-		isGamePuased = false;
+		isGamePaused = false;
 		Time.timeScale = 1.0f;
 		dia_pause.SetActive (false);
 		DeactiveActiveAll(true);

@@ -147,11 +147,11 @@ public class GameTests : IDisposable {
 	[Fact]
 	public void LevelStartShowsTheSelectedVehicleAndResets() {
 		PlayerPrefs.SetInt("SelectedTruck", 1);
-		ManagerScript.isGameOver = ManagerScript.isGamePuased = true;
+		ManagerScript.isGameOver = ManagerScript.isGamePaused = true;
 		Time.timeScale = 0;
 		Game.Load(2);
 		Assert.Equal("Vehicle 1", Vehicles());
-		Assert.False(ManagerScript.isGameOver || ManagerScript.isGamePuased);
+		Assert.False(ManagerScript.isGameOver || ManagerScript.isGamePaused);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(1, Count("Advertisement.Initialize"));
 	}
