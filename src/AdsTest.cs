@@ -10,7 +10,7 @@ public class AdsTest : MonoBehaviour {
 	public static string AdmobInterstitialId = "ca-app-pub-3940256099942544/1033173712";
 	public static string PublisherPage = "https://play.google.com/store/apps/dev?id=0000000000000000000";
 
-	public static void LoadAdmobIntertitial(){				//request an interstitial and show it once loaded
+	public static void LoadAdmobInterstitial(){				//request an interstitial and show it once loaded
 		InterstitialAd.Load(AdmobInterstitialId, new AdRequest(), (ad, error) => {
 			if (error == null) {
 				ad.Show();

@@ -9,7 +9,7 @@ public class MainMenuScript : MonoBehaviour {
 
         
         // Loads an interstitial every time the menu scene starts.
-        AdsTest.LoadAdmobIntertitial();
+        AdsTest.LoadAdmobInterstitial();
         isExitCalled = false;
         if(PlayerPrefs.GetInt("RateUs") == 1)
         {
@@ -53,7 +53,7 @@ public class MainMenuScript : MonoBehaviour {
         // ButtonNo clears the flag.
         if (!isExitCalled)
         {
-            AdsTest.LoadAdmobIntertitial();
+            AdsTest.LoadAdmobInterstitial();
             isExitCalled = true;
             exitDia.SetActive(true);
             foreach (GameObject x in hideAll)

@@ -129,7 +129,7 @@ public class ManagerScript : MonoBehaviour {
 		if (!isGamePaused && !isGameOver && isGameStart) 
 		{
 			Time.timeScale = 0;
-			AdsTest.LoadAdmobIntertitial();
+			AdsTest.LoadAdmobInterstitial();
 			isGameOver = true;
 			dia_failed.SetActive (true);
 			DeactiveActiveAll(false);
@@ -163,7 +163,7 @@ public class ManagerScript : MonoBehaviour {
 	/// </summary>
 	public void Btn_Restart(){
 		Time.timeScale = 1.0f;
-		AdsTest.LoadAdmobIntertitial();
+		AdsTest.LoadAdmobInterstitial();
 		Application.LoadLevel (Application.loadedLevel);
 	}
 	

@@ -43,7 +43,7 @@ public class VehicleSelection : MonoBehaviour {
 	void Start () {
 
 		//ads function call
-		AdsTest.LoadAdmobIntertitial();
+		AdsTest.LoadAdmobInterstitial();
 		Advertisement.Initialize(AdsTest.UnityAdsId,false);
 		isVehicleLocked = false;
 		totalEarning = PlayerPrefs.GetInt("totalScore");
@@ -193,7 +193,7 @@ public class VehicleSelection : MonoBehaviour {
 			isVehicleLocked = false;
 		}
 		else if (_currentID == 1) {		//if the vehicle is locked
-			AdsTest.LoadAdmobIntertitial();
+			AdsTest.LoadAdmobInterstitial();
 			Debug.Log("locked");
 			diaBusLocked.SetActive(true);
 			isBusLocked = true;
@@ -211,7 +211,7 @@ public class VehicleSelection : MonoBehaviour {
 			isVehicleLocked = false;
 		}
 		else if (_currentID == 2) {											//chech the vehicle is locked
-			AdsTest.LoadAdmobIntertitial();
+			AdsTest.LoadAdmobInterstitial();
 			Debug.Log("locked1");
 			diaBusLocked.SetActive(true);
 			isBusLocked = true;
@@ -219,7 +219,7 @@ public class VehicleSelection : MonoBehaviour {
 	}
 	
 	public void ButtonOK(){								//if clicked ok button 
-		AdsTest.LoadAdmobIntertitial();
+		AdsTest.LoadAdmobInterstitial();
 		diaBusLocked.SetActive(false);
 		isBusLocked = false;
 	}
