@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class PlayerCollision : MonoBehaviour {
-	public bool b;
+	public bool ringCaught;
 	// Use this for initialization
 	void Start () {
 
-		b = false;
+		ringCaught = false;
 	}
 	
 	// Update is called once per frame
@@ -20,13 +20,13 @@ public class PlayerCollision : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider col){
-		// b blocks scoring twice when the same ring is entered again quickly. Setbool clears it
-		// 0.2 s of scaled time later.
-		if (col.gameObject.name == "ring" && !b) {														//to check truck passes through the rings
+		// ringCaught blocks scoring twice when the same ring is entered again quickly. Setbool
+		// clears it 0.2 s of scaled time later.
+		if (col.gameObject.name == "ring" && !ringCaught) {														//to check truck passes through the rings
 			
 			GameObject.FindWithTag("MainCamera").GetComponent<ManagerScript>().SetScore();				//inforf for successful passage
 			Destroy(col.gameObject);
-			b = true;
+			ringCaught = true;
 		}
 		// This is scheduled on every trigger entry, not only on rings.
 		Invoke("Setbool",0.2f);																			//to check colliderrs are not destroyed
@@ -43,6 +43,6 @@ public class PlayerCollision : MonoBehaviour {
 	}
 	
 	public void Setbool(){
-		b = false;
+		ringCaught = false;
 	}
 }
