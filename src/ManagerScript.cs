@@ -18,7 +18,7 @@ public class ManagerScript : MonoBehaviour {
 	//score and time in blue panel
 	public Text mainTimeText;
 	public Text mainScoreText;
-	private int gameTime = 0;
+	private int shownTime = 0;
 
 	// diag shoesn in gameplay
 	public GameObject dia_pause;
@@ -77,14 +77,14 @@ public class ManagerScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		//to update the score
-		mainTimeText.text = gameTime.ToString ();
+		mainTimeText.text = shownTime.ToString ();
 		mainScoreText.text = score.ToString ();
 		
-		timeText.text = gameTime.ToString ();
+		timeText.text = shownTime.ToString ();
 		ScoreText.text = score.ToString ();
 		TotalearningText.text = totalCash.ToString ();
 		// Truncates, so 19.7 s shows 19. The texts above show the previous frame's value.
-		gameTime = (int)gametime;
+		shownTime = (int)gametime;
 		
 		if (!isGamePaused && !isGameOver && isGameStart)				// to check the game is started and over
 		{
@@ -180,9 +180,9 @@ public class ManagerScript : MonoBehaviour {
 		Application.LoadLevel (Application.loadedLevel+1);
 	}
 	
-	void DeactiveActiveAll(bool a){
+	void DeactiveActiveAll(bool active){
 		for(int i = 0; i < hideAll.Length; i++){
-			hideAll[i].SetActive(a);
+			hideAll[i].SetActive(active);
 		}
 	}
 	/// <summary>
