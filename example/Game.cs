@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public static class Game {
 
-	static readonly float[] finishAt = { 120, 350, 350 }, gametimes = { 20, 20, 30 }, gameTimes = { 30, 30, 19 };
+	static readonly float[] finishAt = { 120, 350, 350 }, managerTimes = { 20, 20, 30 }, controllerTimes = { 30, 30, 19 };
 	static readonly float[] speeds = { 10, 14, 20 };
 	static bool registered;
 
@@ -165,7 +165,7 @@ public static class Game {
 		camera.tag = "MainCamera";
 		ManagerScript m = camera.AddComponent<ManagerScript>();
 		m.target = rings;
-		m.gametime = gametimes[level];
+		m.gametime = managerTimes[level];
 		GameObject hud = new GameObject("HUD");
 		m.timeText = Label("timeText", hud);
 		m.ScoreText = Label("ScoreText", hud);
@@ -200,7 +200,7 @@ public static class Game {
 			v.AddComponent<PlayerCollision>();
 			GameController gc = move.gc = v.AddComponent<GameController>();
 			gc.TimerText = timer;
-			gc.GameTime = gameTimes[level];
+			gc.GameTime = controllerTimes[level];
 			gc.FinishLine = m.FinishLine;
 			gc.Target = rings;
 			gc.Health = 100;
