@@ -2,6 +2,7 @@
 // with real maths, sphere colliders (trigger or solid), the character controller, and the main
 // camera's ray into the scene for 3D buttons.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
@@ -61,7 +62,7 @@ namespace UnityEngine {
 	public class Collider : Component {
 		public float radius = 0.5f;
 		public bool isTrigger;
-		internal System.Collections.Generic.HashSet<Collider> touching = new System.Collections.Generic.HashSet<Collider>();
+		internal HashSet<Collider> touching = new HashSet<Collider>();
 
 		internal static Collider[] All() {
 			return Engine.Objects.SelectMany(o => o.components.OfType<Collider>()).ToArray();
