@@ -190,8 +190,8 @@ public static class Game {
 		m.FinishLine.AddComponent<FinishLineCollect>().FinishLine = m.FinishLine;
 		m.FinishLine.SetActive(false);
 
-		m.activeVehicle = new GameObject[3];
-		for (int i = 0; i < 3; i++) {
+		m.activeVehicle = new GameObject[speeds.Length];
+		for (int i = 0; i < speeds.Length; i++) {
 			GameObject v = m.activeVehicle[i] = new GameObject("Vehicle " + i);
 			v.tag = "ColliderDown";
 			v.AddComponent<CharacterController>();
